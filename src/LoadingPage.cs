@@ -46,6 +46,7 @@ public class LoadingPage : MonoBehaviour {
 
 	private void Update()
 	{
+		SetLoadingText();
 		if(_async != null)
 		{
 			// Unity reports load progress only up to 0.9 until activation, so adding 0.1 lets the

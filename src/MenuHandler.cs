@@ -88,12 +88,15 @@ public class MenuHandler : MonoBehaviour
 		SetSocialButtonVisibility ();
 		checkForSoundButtons ();
 		StartCoroutine (ShowMenuPage ());
+		if (ExternalInterfaceHandler.Instance.getSocialButtonStatus (eBUTTON_CALL_STATE.Discount))
+			StartCoroutine (ShowDiscountPage ());
 		if(SoundsHandler.Instance) SoundsHandler.Instance.OnChangeBGSound (eBGSoundSource.Menu);
 	}
 
 	// Button Click Events....
 
 	public void OnLangchange(Dropdown val){
+		LanguageHandler.ChangeLanguage (val.value);
 	}
 
 	public void OnButtonClick(string _btnName){

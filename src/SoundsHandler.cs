@@ -145,9 +145,8 @@ public class SoundsHandler : MonoBehaviour {
             case eEffectSoundSource.LevelFail:
                 PlayLevelFail();
                 break;
-            // LevelFailResume plays the level-fail clip, not _LF_RESUMESound.
             case eEffectSoundSource.LevelFailResume:
-                PlayLevelFail();
+                PlayLevelFailResume();
                 break;
             case eEffectSoundSource.LevelComplete:
                 PlayLevelComplete();

@@ -160,7 +160,9 @@ public class UIHandler : MonoBehaviour
                 }
                 else if (_btnName == "FreeCash")
                 {
-                    ExternalInterfaceHandler.Instance.OnExternalCallFromGame(eBUTTON_CALL_STATE.CoinVideoAds, null);
+                    StaticVariables.mGameState = eGameState.None;
+                    StartCoroutine(CloseVehicleSelectionPage(0.05f));
+                    StartCoroutine(ShowFreeCashPage(0.03f));
                 }
                 else if (_btnName == "Buy")
                 {
@@ -767,12 +769,12 @@ public class UIHandler : MonoBehaviour
     }
 
     /// <summary>
-    /// A share always unlocks index 1, the second vehicle, whichever vehicle is selected.
+    /// A share unlocks the selected vehicle.
     /// </summary>
     void OnShareSuccess()
     {
         char[] temp = StaticVariables.strUnlockedVehicles.ToCharArray();
-        temp[1] = '1';
+        temp[iSelectedVehicle - 1] = '1';
         StaticVariables.strUnlockedVehicles = string.Empty;
         foreach (char _character in temp)
             StaticVariables.strUnlockedVehicles += _character.ToString();

@@ -9,9 +9,9 @@ public class UpdateCoinCount : MonoBehaviour
     int currentCoinVal = -1;
 
     /// <summary>
-    /// Unity does not call this by name, so the label is first filled by Update.
+    /// Fills the label before the first Update.
     /// </summary>
-    void OnAwake()
+    void Awake()
     {
         currentCoinVal = StaticVariables.iTotalCoins;
         _CoinText.text = string.Empty + currentCoinVal;
