@@ -1,0 +1,238 @@
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Builds the three scenes from the game's own classes, with their fields filled as the scripts
+/// expect them from Unity's scene files. Each scene is built inactive and then activated, so
+/// Awake runs on filled objects, as when Unity loads a scene.
+/// </summary>
+public static class Scenes
+{
+    /// <summary>The current scene's pages, for the screen.</summary>
+    public static readonly List<GameObject> pages = new List<GameObject>();
+
+    static GameObject Obj(string name, Transform parent, bool active = true)
+    {
+        GameObject go = new GameObject(name);
+        go.transform.SetParent(parent);
+        go.SetActive(active);
+        return go;
+    }
+
+    static T Add<T>(string name, Transform parent) where T : Component, new()
+    {
+        return Obj(name, parent).AddComponent<T>();
+    }
+
+    static Text Label(string name, Transform parent, string text = "")
+    {
+        Text label = Add<Text>(name, parent);
+        label.text = text;
+        return label;
+    }
+
+    /// <summary>An inactive page with its pop-up animation: a background and two scaling buttons.</summary>
+    static GameObject Page(string name, Transform parent)
+    {
+        GameObject page = Obj(name, parent, false);
+        PopUpAnimationHandler anim = page.AddComponent<PopUpAnimationHandler>();
+        anim.canvas_BG = page.AddComponent<CanvasGroup>();
+        anim.obj_ScalingButtons = new[] { Obj("btn_1", page.transform), Obj("btn_2", page.transform) };
+        pages.Add(page);
+        return page;
+    }
+
+    /// <summary>
+    /// Fills a script's empty inspector fields with new objects named after the field; clip and
+    /// sprite lists get one entry per language.
+    /// </summary>
+    static void Fill(object script, Transform parent)
+    {
+        foreach (FieldInfo f in script.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+        {
+            Type type = f.FieldType;
+            if ((!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) || (f.GetValue(script) is UnityEngine.Object o && o))
+                continue;
+            if (type == typeof(GameObject)) f.SetValue(script, Obj(f.Name, parent));
+            else if (type == typeof(Transform)) f.SetValue(script, Obj(f.Name, parent).transform);
+            else if (typeof(Component).IsAssignableFrom(type) && !type.IsAbstract) f.SetValue(script, Obj(f.Name, parent).AddComponent(type));
+            else if (type == typeof(AudioClip)) f.SetValue(script, new AudioClip(f.Name));
+            else if (type == typeof(AudioClip[])) f.SetValue(script, new[] { new AudioClip(f.Name + "_0"), new AudioClip(f.Name + "_1") });
+            else if (type == typeof(Sprite[])) f.SetValue(script, new[] { new Sprite(f.Name + "_0"), new Sprite(f.Name + "_1") });
+        }
+    }
+
+    /// <summary>Sounds, the external interface and the SDK, kept across scenes.</summary>
+    public static void BuildKeptObjects()
+    {
+        GameObject sounds = Obj("SoundsHandler", null, false);
+        Fill(sounds.AddComponent<SoundsHandler>(), sounds.transform);
+        sounds.SetActive(true);
+
+        GameObject services = Obj("Services", null, false);
+        services.AddComponent<AndroidExternalInterfaceHandler>();
+        services.AddComponent<MyAdsManager>();
+        services.AddComponent<AdsManager>();
+        services.AddComponent<BigCodeLibHandler>();
+        services.AddComponent<SocialButtonEvents>();
+        services.AddComponent<PlayGameServicesHandler>();
+        UnityEngine.Object.DontDestroyOnLoad(services);
+        services.SetActive(true);
+    }
+
+    public static void BuildMenu()
+    {
+        pages.Clear();
+        GameObject root = Obj("MenuScene", null, false);
+        MenuHandler menu = Add<MenuHandler>("MenuHandler", root.transform);
+        Transform t = menu.transform;
+        menu.obj_Menu = Page("obj_Menu", t);
+        menu.obj_Settings = Page("obj_Settings", t);
+        menu.obj_Store = Page("obj_Store", t);
+        menu.obj_Shop = Page("obj_Shop", t);
+        menu.obj_DailyBonus = Page("obj_DailyBonus", t);
+        menu.obj_LevelSelect = Page("obj_LevelSelect", t);
+        menu.obj_FreeCash = Page("obj_FreeCash", t);
+        menu.obj_Discount = Page("obj_Discount", t);
+        menu.obj_Rate1 = Page("obj_Rate1", t);
+        menu.obj_Rate2 = Page("obj_Rate2", t);
+        menu.obj_Modes = Page("obj_Modes", t);
+        Fill(menu.obj_Shop.AddComponent<ShopHandler>(), menu.obj_Shop.transform);
+        menu.obj_DailyBonus.AddComponent<DailyBonusScript>();
+        menu.obj_PlusButton = Obj("obj_PlusButton", Add<ButtonClickAnimation>("PlusButton", t).transform);
+        menu.btn_Rate = Obj("btn_Rate", menu.obj_Menu.transform);
+        menu.spr_SignIn = Obj("spr_SignIn", menu.obj_Menu.transform);
+        menu.spr_SignOut = Obj("spr_SignOut", menu.obj_Menu.transform);
+        menu.txt_SoundOn = Label("txt_SoundOn", menu.obj_Settings.transform, "Sound: On").gameObject;
+        menu.txt_SoundOff = Label("txt_SoundOff", menu.obj_Settings.transform, "Sound: Off").gameObject;
+        Fill(menu, menu.obj_Store.transform);
+        Fill(menu, menu.obj_Discount.transform);
+        menu._img.name = "Fade";
+        Add<UpdateCoinCount>("CoinCount", t)._CoinText = Label("txt_Coins", t);
+        Add<QualitySettingsInGame>("Quality", root.transform);
+
+        Label("txt_PlayLabel", menu.obj_Menu.transform).gameObject.AddComponent<UITextObserver>().sourceTexts = new[] { "Play", "Jouer" };
+        TextObserver title = Add<TextObserver>("Title", t);
+        title.textHolder = title.gameObject.AddComponent<TextMesh>();
+        title.sourceTexts = new[] { "Race", "Course" };
+        ImageObserver flag = Add<ImageObserver>("Flag", t);
+        SpriteeObserver logo = Add<SpriteeObserver>("Logo", t);
+        Fill(flag, flag.transform);
+        Fill(logo, logo.transform);
+        root.SetActive(true);
+    }
+
+    public static void BuildLoading()
+    {
+        pages.Clear();
+        GameObject root = Obj("LoadingScene", null, false);
+        LoadingPage page = Add<LoadingPage>("LoadingPage", root.transform);
+        Fill(page, page.transform);
+        pages.Add(page.gameObject);
+        root.SetActive(true);
+    }
+
+    public static void BuildGamePlay()
+    {
+        pages.Clear();
+        GameObject root = Obj("GamePlay", null, false);
+        UIHandler ui = Add<UIHandler>("UIHandler", root.transform);
+        Transform t = ui.transform;
+        ui.obj_InGame = Page("obj_InGame", t);
+        ui.obj_LevelComplete = Page("obj_LevelComplete", t);
+        ui.obj_LevelFail = Page("obj_LevelFail", t);
+        ui.obj_VehicleSelection = Page("obj_VehicleSelection", t);
+        ui.obj_Shop = Page("obj_Shop", t);
+        ui.obj_FreeCash = Page("obj_FreeCash", t);
+        ui.obj_Pause = Page("obj_Pause", t);
+        ui.obj_CC = Page("obj_CC", t);
+        ui.obj_Rate = Page("obj_Rate", t);
+        ui.obj_Share = Page("obj_Share", t);
+        Fill(ui.obj_Shop.AddComponent<ShopHandler>(), ui.obj_Shop.transform);
+        GameObject cam = Obj("GameCamera", root.transform);
+        ui.GameCamera = cam.AddComponent<Camera>();
+        ui._camScript = cam.AddComponent<CameraSmoothFollow>();
+        ui.obj_PlusButton = Obj("obj_PlusButton", Add<ButtonClickAnimation>("PlusButton", t).transform);
+        ui.obj_Locked = Obj("obj_Locked", ui.obj_VehicleSelection.transform, false);
+        ui.obj_UnLocked = Obj("obj_UnLocked", ui.obj_VehicleSelection.transform, false);
+        pages.Add(ui.obj_Locked);
+        pages.Add(ui.obj_UnLocked);
+        Fill(ui, ui.obj_Locked.transform);
+        ui.txt_TimeLC.transform.SetParent(ui.obj_LevelComplete.transform);
+        ui.txt_LevelsRewardsLC.transform.SetParent(ui.obj_LevelComplete.transform);
+        ui._2XButton.transform.SetParent(ui.obj_LevelComplete.transform);
+        ui.btn_UnlockVehicles_LC.transform.SetParent(ui.obj_LevelComplete.transform);
+        ui.txt_TimeLF.transform.SetParent(ui.obj_LevelFail.transform);
+        ui.txt_LevelsRewardsLF.transform.SetParent(ui.obj_LevelFail.transform);
+        ui.txt_Rate.transform.SetParent(ui.obj_Rate.transform);
+        ui.txt_Share.transform.SetParent(ui.obj_Share.transform);
+        ui._img.name = "Fade";
+        ui._Player.name = "Player";
+        ui._Player.SetActive(false);
+        ui._Player.AddComponent<Animator>();
+        VehicleTransform progress = Add<VehicleTransform>("VehicleTransform", ui.obj_InGame.transform);
+        progress.txt_Transformation = progress.gameObject.AddComponent<Text>();
+
+        LevelManager levels = Add<LevelManager>("LevelManager", root.transform);
+        levels._levels = new GameObject[3];
+        levels.TriggerPoint = new TransformTriggerScript[3];
+        levels.VehicleTransCount = 1;
+        for (int i = 1; i <= 3; i++)
+        {
+            GameObject level = Obj("Level" + i, root.transform, false);
+            LevelData data = level.AddComponent<LevelData>();
+            data.mVehicleStartState = eVEHICLE_STATE.Cars;
+            data.AICarMinSpeed = 40 + 10 * i;
+            data.AICarMaxSpeed = 70 + 10 * i;
+            TransformTriggerScript trigger = Add<TransformTriggerScript>("TransformTrigger" + i, level.transform);
+            trigger.gameObject.AddComponent<Collider>();
+            trigger.mState = i == 2 ? eVEHICLE_STATE.Bike : eVEHICLE_STATE.Truck;
+            levels.TriggerPoint[i - 1] = trigger;
+            CameraPointScript point = Add<CameraPointScript>("CameraPoint" + i, level.transform);
+            point.gameObject.AddComponent<Collider>();
+            point._distance = 8f;
+            point._height = 3.5f;
+            SideCameraAction side = Add<SideCameraAction>("CameraTrigger" + i, level.transform);
+            side.gameObject.AddComponent<Collider>();
+            side.Cam = Add<Camera>("SideCamera" + i, side.transform);
+            side.Cam.enabled = false;
+            Add<Collider>("EndPoint", level.transform);
+            Add<Collider>("LevelFail", level.transform);
+            levels._levels[i - 1] = level;
+        }
+
+        for (int id = 0; id <= 4; id++)
+            AddVehicle(id == 0 ? "Opponent" : "Vehicle" + id, id, root.transform);
+        Add<Collider>("MyChar", root.transform);
+        root.SetActive(true);
+    }
+
+    /// <summary>A vehicle with its three chassis, controller, particle, camera values and a wheel;
+    /// vehicle 1 is a car with a door.</summary>
+    static void AddVehicle(string name, int id, Transform parent)
+    {
+        VehiclesController vehicle = Add<VehiclesController>(name, parent);
+        GameObject v = vehicle.gameObject;
+        v.transform.position = new Vector3(id * 5f, 0, 0);
+        vehicle.iVehicleID = id;
+        vehicle.isPlayer = id > 0;
+        foreach (string chassis in new[] { "Chassis_CarJoint", "Chassis_TruckJoint", "Chassis_BikeJoint" })
+            Obj(chassis, v.transform, false);
+        v.AddComponent<RCC_CarControllerV3>().enabled = false;
+        v.AddComponent<Rigidbody>();
+        vehicle.mParticle = Add<ParticleSystem>("Particle", v.transform);
+        vehicle._cameraVal = new[] { new CameraValues { _fDistance = 4f, _fHeight = 1.5f }, new CameraValues { _fDistance = 6f, _fHeight = 2.5f } };
+        GameObject wheel = Obj("WheelCollider", v.transform);
+        wheel.AddComponent<WheelCollider>();
+        Add<WheelRotationHandler>("WheelMesh", v.transform)._wheelCollider = wheel.AddComponent<RCC_WheelCollider>();
+        if (id == 1)
+        {
+            vehicle._carOpenPos = Obj("CarOpenPos", v.transform).transform;
+            vehicle._carOpenPos.position = v.transform.position + new Vector3(-1.5f, 0, 0);
+            vehicle._carDOOR = Obj("Door", v.transform, false);
+        }
+    }
+}
