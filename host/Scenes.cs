@@ -46,15 +46,16 @@ public static class Scenes
     }
 
     /// <summary>
-    /// Fills a script's empty inspector fields with new objects named after the field; clip and
-    /// sprite lists get one entry per language.
+    /// Fills a script's empty inspector fields (or only those named) with new objects named after
+    /// the field; clip and sprite lists get one entry per language.
     /// </summary>
-    static void Fill(object script, Transform parent)
+    static void Fill(object script, Transform parent, params string[] only)
     {
         foreach (FieldInfo f in script.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
         {
             Type type = f.FieldType;
-            if ((!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) || (f.GetValue(script) is UnityEngine.Object o && o))
+            if ((!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) || (f.GetValue(script) is UnityEngine.Object o && o)
+                || (only.Length > 0 && Array.IndexOf(only, f.Name) < 0))
                 continue;
             if (type == typeof(GameObject)) f.SetValue(script, Obj(f.Name, parent));
             else if (type == typeof(Transform)) f.SetValue(script, Obj(f.Name, parent).transform);
@@ -103,13 +104,12 @@ public static class Scenes
         Fill(menu.obj_Shop.AddComponent<ShopHandler>(), menu.obj_Shop.transform);
         menu.obj_DailyBonus.AddComponent<DailyBonusScript>();
         menu.obj_PlusButton = Obj("obj_PlusButton", Add<ButtonClickAnimation>("PlusButton", t).transform);
-        menu.btn_Rate = Obj("btn_Rate", menu.obj_Menu.transform);
-        menu.spr_SignIn = Obj("spr_SignIn", menu.obj_Menu.transform);
-        menu.spr_SignOut = Obj("spr_SignOut", menu.obj_Menu.transform);
+        Fill(menu, menu.obj_Menu.transform, "btn_Rate", "spr_SignIn", "spr_SignOut");
+        Fill(menu, menu.obj_Store.transform, "btn_UnlockVehicles_Store", "btn_UnlockVehicles", "btn_UnlockAll", "btn_NoAds");
+        Fill(menu, menu.obj_Discount.transform, "txt_DiscountDes", "txt_DiscountOldCost", "txt_DiscountNewCost");
         menu.txt_SoundOn = Label("txt_SoundOn", menu.obj_Settings.transform, "Sound: On").gameObject;
         menu.txt_SoundOff = Label("txt_SoundOff", menu.obj_Settings.transform, "Sound: Off").gameObject;
-        Fill(menu, menu.obj_Store.transform);
-        Fill(menu, menu.obj_Discount.transform);
+        Fill(menu, t);
         menu._img.name = "Fade";
         Add<UpdateCoinCount>("CoinCount", t)._CoinText = Label("txt_Coins", t);
         Add<QualitySettingsInGame>("Quality", root.transform);
@@ -160,15 +160,14 @@ public static class Scenes
         ui.obj_UnLocked = Obj("obj_UnLocked", ui.obj_VehicleSelection.transform, false);
         pages.Add(ui.obj_Locked);
         pages.Add(ui.obj_UnLocked);
-        Fill(ui, ui.obj_Locked.transform);
-        ui.txt_TimeLC.transform.SetParent(ui.obj_LevelComplete.transform);
-        ui.txt_LevelsRewardsLC.transform.SetParent(ui.obj_LevelComplete.transform);
-        ui._2XButton.transform.SetParent(ui.obj_LevelComplete.transform);
-        ui.btn_UnlockVehicles_LC.transform.SetParent(ui.obj_LevelComplete.transform);
-        ui.txt_TimeLF.transform.SetParent(ui.obj_LevelFail.transform);
-        ui.txt_LevelsRewardsLF.transform.SetParent(ui.obj_LevelFail.transform);
-        ui.txt_Rate.transform.SetParent(ui.obj_Rate.transform);
-        ui.txt_Share.transform.SetParent(ui.obj_Share.transform);
+        Fill(ui, ui.obj_Locked.transform, "obj_BuyBtn", "obj_ShareUnlockBtn", "obj_VideoUnlockBtn", "txt_BuyVal", "txt_VideoVal");
+        Fill(ui, ui.obj_VehicleSelection.transform, "btn_UnlockVehicles_VS");
+        Fill(ui, ui.obj_FreeCash.transform, "btn_FC_FB", "btn_FC_INSTA", "btn_FC_TWEET", "btn_FC_YOUTUBE");
+        Fill(ui, ui.obj_LevelComplete.transform, "txt_TimeLC", "txt_LevelsRewardsLC", "_2XButton", "btn_UnlockVehicles_LC");
+        Fill(ui, ui.obj_LevelFail.transform, "txt_TimeLF", "txt_LevelsRewardsLF");
+        Fill(ui, ui.obj_Rate.transform, "txt_Rate");
+        Fill(ui, ui.obj_Share.transform, "txt_Share");
+        Fill(ui, t);
         ui._img.name = "Fade";
         ui._Player.name = "Player";
         ui._Player.SetActive(false);
