@@ -268,10 +268,13 @@ public class LoadingTests : GameTest
         Do("wait 0.3");
         Assert.Equal("0 %", Find<Text>("txt_Loading1").text);
         Assert.StartsWith("Loading.", Find<Text>("txt_Loading").text);
-        Do("wait 1.9");
-        Assert.InRange(Find<Image>("_ProgressBarSlider").fillAmount, 0.15f, 1f);
-        Assert.Equal((int)(Find<Image>("_ProgressBarSlider").fillAmount * 100) + " %", Find<Text>("txt_Loading1").text);
-        Do("wait 1");
+        string shown = null;
+        for (int frame = 0; frame < 150 && Scene == "LoadingScene"; frame++)
+        {
+            shown = Find<Text>("txt_Loading1").text;
+            Do("wait 0");
+        }
+        Assert.Equal("100 %", shown);
         Assert.Equal("GamePlay", Scene);
     }
 

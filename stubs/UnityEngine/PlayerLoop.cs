@@ -42,6 +42,7 @@ namespace UnityEngine
     public class AsyncOperation : YieldInstruction
     {
         internal string m_Scene;
+        internal int m_Frames;
         public float progress { get; internal set; }
         public bool isDone { get; internal set; }
     }
@@ -121,8 +122,9 @@ namespace UnityEngine
 
             foreach (AsyncOperation op in s_Loads.ToArray())
             {
-                if (op.progress < 0.9f) op.progress = Math.Min(0.9f, op.progress + 0.1f);
-                else { op.progress = 1f; op.isDone = true; s_Loads.Remove(op); SceneManagement.SceneManager.LoadScene(op.m_Scene); }
+                // Progress climbs to 0.9 over nine frames; the scene activates two frames later.
+                op.progress = Math.Min(0.9f, ++op.m_Frames * 0.1f);
+                if (op.m_Frames > 10) { op.progress = 1f; op.isDone = true; s_Loads.Remove(op); SceneManagement.SceneManager.LoadScene(op.m_Scene); }
             }
             SceneManagement.SceneManager.LoadPending();
         }
