@@ -45,6 +45,13 @@ public static class Scenes
         return page;
     }
 
+    /// <summary>Each named field of the script gets a page of that name.</summary>
+    static void Pages(object script, Transform parent, params string[] fields)
+    {
+        foreach (string field in fields)
+            script.GetType().GetField(field).SetValue(script, Page(field, parent));
+    }
+
     /// <summary>
     /// Fills a script's empty inspector fields (or only those named) with new objects named after
     /// the field; clip and sprite lists get one entry per language.
@@ -90,17 +97,7 @@ public static class Scenes
         GameObject root = Obj("MenuScene", null, false);
         MenuHandler menu = Add<MenuHandler>("MenuHandler", root.transform);
         Transform t = menu.transform;
-        menu.obj_Menu = Page("obj_Menu", t);
-        menu.obj_Settings = Page("obj_Settings", t);
-        menu.obj_Store = Page("obj_Store", t);
-        menu.obj_Shop = Page("obj_Shop", t);
-        menu.obj_DailyBonus = Page("obj_DailyBonus", t);
-        menu.obj_LevelSelect = Page("obj_LevelSelect", t);
-        menu.obj_FreeCash = Page("obj_FreeCash", t);
-        menu.obj_Discount = Page("obj_Discount", t);
-        menu.obj_Rate1 = Page("obj_Rate1", t);
-        menu.obj_Rate2 = Page("obj_Rate2", t);
-        menu.obj_Modes = Page("obj_Modes", t);
+        Pages(menu, t, "obj_Menu", "obj_Settings", "obj_Store", "obj_Shop", "obj_DailyBonus", "obj_LevelSelect", "obj_FreeCash", "obj_Discount", "obj_Rate1", "obj_Rate2", "obj_Modes");
         Fill(menu.obj_Shop.AddComponent<ShopHandler>(), menu.obj_Shop.transform);
         menu.obj_DailyBonus.AddComponent<DailyBonusScript>();
         menu.obj_PlusButton = Obj("obj_PlusButton", Add<ButtonClickAnimation>("PlusButton", t).transform);
@@ -141,16 +138,7 @@ public static class Scenes
         GameObject root = Obj("GamePlay", null, false);
         UIHandler ui = Add<UIHandler>("UIHandler", root.transform);
         Transform t = ui.transform;
-        ui.obj_InGame = Page("obj_InGame", t);
-        ui.obj_LevelComplete = Page("obj_LevelComplete", t);
-        ui.obj_LevelFail = Page("obj_LevelFail", t);
-        ui.obj_VehicleSelection = Page("obj_VehicleSelection", t);
-        ui.obj_Shop = Page("obj_Shop", t);
-        ui.obj_FreeCash = Page("obj_FreeCash", t);
-        ui.obj_Pause = Page("obj_Pause", t);
-        ui.obj_CC = Page("obj_CC", t);
-        ui.obj_Rate = Page("obj_Rate", t);
-        ui.obj_Share = Page("obj_Share", t);
+        Pages(ui, t, "obj_InGame", "obj_LevelComplete", "obj_LevelFail", "obj_VehicleSelection", "obj_Shop", "obj_FreeCash", "obj_Pause", "obj_CC", "obj_Rate", "obj_Share");
         Fill(ui.obj_Shop.AddComponent<ShopHandler>(), ui.obj_Shop.transform);
         GameObject cam = Obj("GameCamera", root.transform);
         ui.GameCamera = cam.AddComponent<Camera>();
