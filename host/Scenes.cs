@@ -144,10 +144,7 @@ public static class Scenes
         ui.GameCamera = cam.AddComponent<Camera>();
         ui._camScript = cam.AddComponent<CameraSmoothFollow>();
         ui.obj_PlusButton = Obj("obj_PlusButton", Add<ButtonClickAnimation>("PlusButton", t).transform);
-        ui.obj_Locked = Obj("obj_Locked", ui.obj_VehicleSelection.transform, false);
-        ui.obj_UnLocked = Obj("obj_UnLocked", ui.obj_VehicleSelection.transform, false);
-        pages.Add(ui.obj_Locked);
-        pages.Add(ui.obj_UnLocked);
+        Pages(ui, ui.obj_VehicleSelection.transform, "obj_Locked", "obj_UnLocked");
         Fill(ui, ui.obj_Locked.transform, "obj_BuyBtn", "obj_ShareUnlockBtn", "obj_VideoUnlockBtn", "txt_BuyVal", "txt_VideoVal");
         Fill(ui, ui.obj_VehicleSelection.transform, "btn_UnlockVehicles_VS");
         Fill(ui, ui.obj_FreeCash.transform, "btn_FC_FB", "btn_FC_INSTA", "btn_FC_TWEET", "btn_FC_YOUTUBE");

@@ -84,6 +84,7 @@ public class PlayStartTests : GameTest
         Do("enter Vehicle1 MyChar", "click Play", "wait 1");
         CameraSmoothFollow cam = UIHandler.Instance._camScript;
         Assert.Equal(CameraSmoothFollow.eCameraMode.DoorCamera, cam.mMode);
+        Assert.Equal(new Vector3(5f, 1.5f, -4f), cam.transform.position);
         Assert.Equal(Find<VehiclesController>("Vehicle1")._carOpenPos.position, Shown("Player").transform.position);
         Assert.Null(Shown("obj_VehicleSelection"));
         Do("wait 2.5");
