@@ -89,20 +89,11 @@ namespace UnityEngine
             c.m_WaitStart = Time.time;
         }
 
-        static List<MonoBehaviour> LiveScripts()
-        {
-            List<MonoBehaviour> live = new List<MonoBehaviour>();
-            foreach (GameObject go in GameObject.s_All.ToArray())
-                foreach (Component c in go.m_Components)
-                    if (c is MonoBehaviour mb && mb.isLive) live.Add(mb);
-            return live;
-        }
-
         internal static void Frame()
         {
             Time.deltaTime = Time.frameTime * Time.timeScale;
             Time.time += Time.deltaTime;
-            List<MonoBehaviour> scripts = LiveScripts();
+            List<MonoBehaviour> scripts = new List<MonoBehaviour>(Object.FindObjectsOfType<MonoBehaviour>()).FindAll(mb => mb.isLive);
             foreach (MonoBehaviour mb in scripts)
                 if (mb.isLive && !mb.m_Started) { mb.m_Started = true; mb.Message("Start", null); }
             foreach (string message in new[] { "FixedUpdate", "Update" })
