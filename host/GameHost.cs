@@ -11,6 +11,9 @@ using UnityEngine.UI;
 /// </summary>
 public static class GameHost
 {
+    /// <summary>The languages that the menu's dropdown offers.</summary>
+    const int Languages = 2;
+
     public static void Boot(int graphicsMemory = 1024)
     {
         Application.Quit();
@@ -32,7 +35,10 @@ public static class GameHost
         string command = words.Length > 0 ? words[0] : string.Empty;
         if (command == "click" && words.Length == 2)
         {
-            if (MenuHandler.Instance) MenuHandler.Instance.OnButtonClick(words[1]);
+            string name = words[1];
+            if (Scenes.buttons.Exists(b => b.name == name) && !Scenes.buttons.Exists(b => b.name == name && b.activeInHierarchy))
+                Console.WriteLine(name + " is not on screen");
+            else if (MenuHandler.Instance) MenuHandler.Instance.OnButtonClick(words[1]);
             else if (UIHandler.Instance) UIHandler.Instance.OnButtonClick(words[1]);
             else Console.WriteLine("No buttons in this scene");
         }
@@ -48,7 +54,7 @@ public static class GameHost
             if (!target || !collider) Console.WriteLine("No active object " + (target ? words[2] + " with a collider" : words[1]));
             else target.SendMessage(command == "enter" ? "OnTriggerEnter" : "OnTriggerExit", collider);
         }
-        else if (command == "lang" && words.Length == 2 && int.TryParse(words[1], out int index) && MenuHandler.Instance)
+        else if (command == "lang" && words.Length == 2 && int.TryParse(words[1], out int index) && index >= 0 && index < Languages && MenuHandler.Instance)
         {
             MenuHandler.Instance._langSelec.value = index;
             MenuHandler.Instance.OnLangchange(MenuHandler.Instance._langSelec);

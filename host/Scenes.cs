@@ -14,6 +14,9 @@ public static class Scenes
     /// <summary>The current scene's pages, for the screen.</summary>
     public static readonly List<GameObject> pages = new List<GameObject>();
 
+    /// <summary>The current scene's button objects, named after the click that they send.</summary>
+    public static readonly List<GameObject> buttons = new List<GameObject>();
+
     static GameObject Obj(string name, Transform parent, bool active = true)
     {
         GameObject go = new GameObject(name);
@@ -50,6 +53,17 @@ public static class Scenes
     {
         foreach (string field in fields)
             script.GetType().GetField(field).SetValue(script, Page(field, parent));
+    }
+
+    /// <summary>Names the script's button objects after their clicks, in field / click pairs.</summary>
+    static void Buttons(object script, params string[] pairs)
+    {
+        for (int i = 0; i < pairs.Length; i += 2)
+        {
+            GameObject button = (GameObject)script.GetType().GetField(pairs[i]).GetValue(script);
+            button.name = pairs[i + 1];
+            buttons.Add(button);
+        }
     }
 
     /// <summary>
@@ -94,6 +108,7 @@ public static class Scenes
     public static void BuildMenu()
     {
         pages.Clear();
+        buttons.Clear();
         GameObject root = Obj("MenuScene", null, false);
         MenuHandler menu = Add<MenuHandler>("MenuHandler", root.transform);
         Transform t = menu.transform;
@@ -107,6 +122,7 @@ public static class Scenes
         menu.txt_SoundOn = Label("txt_SoundOn", menu.obj_Settings.transform, "Sound: On").gameObject;
         menu.txt_SoundOff = Label("txt_SoundOff", menu.obj_Settings.transform, "Sound: Off").gameObject;
         Fill(menu, t);
+        Buttons(menu, "btn_Rate", "Rate", "btn_UnlockVehicles_Store", "Vehicles", "btn_UnlockAll", "All", "btn_NoAds", "NoAds");
         menu._img.name = "Fade";
         Add<UpdateCoinCount>("CoinCount", t)._CoinText = Label("txt_Coins", t);
         Add<QualitySettingsInGame>("Quality", root.transform);
@@ -125,6 +141,7 @@ public static class Scenes
     public static void BuildLoading()
     {
         pages.Clear();
+        buttons.Clear();
         GameObject root = Obj("LoadingScene", null, false);
         LoadingPage page = Add<LoadingPage>("LoadingPage", root.transform);
         Fill(page, page.transform);
@@ -135,6 +152,7 @@ public static class Scenes
     public static void BuildGamePlay()
     {
         pages.Clear();
+        buttons.Clear();
         GameObject root = Obj("GamePlay", null, false);
         UIHandler ui = Add<UIHandler>("UIHandler", root.transform);
         Transform t = ui.transform;
@@ -153,6 +171,11 @@ public static class Scenes
         Fill(ui, ui.obj_Rate.transform, "txt_Rate");
         Fill(ui, ui.obj_Share.transform, "txt_Share");
         Fill(ui, t);
+        Buttons(ui, "obj_BuyBtn", "Buy", "obj_VideoUnlockBtn", "VideoUnlock", "obj_ShareUnlockBtn", "ShareUnlock", "_2XButton", "2X",
+            "btn_UnlockVehicles_VS", "UnlockVehicles", "btn_UnlockVehicles_LC", "UnlockVehicles", "btn_FC_FB", "FreeCashLike",
+            "btn_FC_INSTA", "FreeCashInsta", "btn_FC_TWEET", "FreeCashTweet", "btn_FC_YOUTUBE", "FreeCashYoutube",
+            "obj_CoinShop", "CoinShop", "obj_Free500", "Free500");
+        buttons.Add(Obj("Play", ui.obj_UnLocked.transform));
         ui._img.name = "Fade";
         ui._Player.name = "Player";
         ui._Player.SetActive(false);

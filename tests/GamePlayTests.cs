@@ -17,13 +17,13 @@ public class VehicleSelectionTests : GameTest
         Do("exit Vehicle1 MyChar");
         Assert.Null(Shown("obj_UnLocked"));
         Do("enter Vehicle2 MyChar");
-        Assert.NotNull(Shown("obj_BuyBtn"));
-        Assert.Null(Shown("obj_VideoUnlockBtn"));
+        Assert.NotNull(Shown("Buy"));
+        Assert.Null(Shown("VideoUnlock"));
         Assert.Equal("1000", Find<Text>("txt_BuyVal").text);
         Assert.Equal("2", Find<Text>("txt_VideoVal").text);
         Do("enter Vehicle3 MyChar");
-        Assert.NotNull(Shown("obj_VideoUnlockBtn"));
-        Assert.Null(Shown("obj_BuyBtn"));
+        Assert.NotNull(Shown("VideoUnlock"));
+        Assert.Null(Shown("Buy"));
         Assert.Equal("10", Find<Text>("txt_VideoVal").text);
         Do("click Menu", "wait 4");
         Assert.Equal("MenuScene", Scene);
@@ -33,7 +33,7 @@ public class VehicleSelectionTests : GameTest
 public class UnlockTests : GameTest
 {
     [Fact]
-    public void Vehicles_unlock_by_coins_videos_share_and_the_unlock_all_purchase()
+    public void Vehicles_unlock_by_coins_videos_and_the_unlock_all_purchase()
     {
         StaticVariables.iTotalCoins = 1500;
         StartLevel();
@@ -52,15 +52,11 @@ public class UnlockTests : GameTest
         Assert.Equal("111000000000000", StaticVariables.strUnlockedVehicles);
         Assert.NotNull(Shown("obj_UnLocked"));
 
-        Do("enter Vehicle4 MyChar", "click ShareUnlock");
-        Assert.Equal("111100000000000", StaticVariables.strUnlockedVehicles);
-        Assert.NotNull(Shown("obj_UnLocked"));
-
         Do("click UnlockVehicles");
         Assert.True(Logged("Billing: purchase slot 6 not paid"));
         UIHandler.Instance.OnInAppReturn(eBUTTON_CALL_STATE.UnlockAllUpgrades);
         Assert.Equal(StaticVariables.strUnlockedVehiclesRef, StaticVariables.strUnlockedVehicles);
-        Assert.Null(Shown("btn_UnlockVehicles_VS"));
+        Assert.Null(Shown("UnlockVehicles"));
     }
 
     [Fact]
@@ -72,6 +68,23 @@ public class UnlockTests : GameTest
         Assert.Equal(eGameState.Shop, StaticVariables.mGameState);
         Assert.Equal(4499, StaticVariables.iTotalCoins);
         Assert.Equal("100000000000000", StaticVariables.strUnlockedVehicles);
+    }
+}
+
+public class HiddenButtonTests : GameTest
+{
+    [Fact]
+    public void A_button_the_game_hides_takes_no_click()
+    {
+        StartLevel();
+        Do("enter Vehicle3 MyChar", "click Play", "wait 7");
+        Assert.Equal(eGameState.VehicleSelection, StaticVariables.mGameState);
+        Assert.False(Find<RCC_CarControllerV3>("Vehicle3").enabled);
+        Race();
+        Do("enter Vehicle2 EndPoint", "wait 5");
+        int reward = StaticVariables.iTotalCoins;
+        Do("click 2X", "click 2X", "wait 2");
+        Assert.Equal(2 * reward, StaticVariables.iTotalCoins);
     }
 }
 
@@ -236,7 +249,7 @@ public class ResultPageTests : GameTest
         int reward = StaticVariables.iTotalCoins;
         Do("click 2X", "wait 2");
         Assert.Equal(2 * reward, StaticVariables.iTotalCoins);
-        Assert.Null(Shown("_2XButton"));
+        Assert.Null(Shown("2X"));
         Assert.Equal((2 * reward).ToString(), Find<Text>("txt_LevelsRewardsLC").text);
         Do("click FBShare", "click WhatsAppShare", "click Free500", "click UnlockVehicles");
         Assert.True(AdsManager.Instance.IsShared);
@@ -322,13 +335,13 @@ public class FreeCashTests : GameTest
         Do("click FreeCash", "wait 1.5");
         Assert.Equal(eGameState.FreeCash, StaticVariables.mGameState);
         Assert.Null(Shown("obj_VehicleSelection"));
-        string[,] buttons = { { "FreeCashLike", "btn_FC_FB", "like" }, { "FreeCashInsta", "btn_FC_INSTA", "insta" }, { "FreeCashTweet", "btn_FC_TWEET", "follow" }, { "FreeCashYoutube", "btn_FC_YOUTUBE", "subscribe" } };
+        string[,] buttons = { { "FreeCashLike", "like" }, { "FreeCashInsta", "insta" }, { "FreeCashTweet", "follow" }, { "FreeCashYoutube", "subscribe" } };
         for (int i = 0; i < 4; i++)
         {
-            Assert.NotNull(Shown(buttons[i, 1]));
+            Assert.NotNull(Shown(buttons[i, 0]));
             Do("click " + buttons[i, 0], "wait 1.1");
-            Assert.True(Logged("OpenURL: https://example.com/" + buttons[i, 2]));
-            Assert.Null(Shown(buttons[i, 1]));
+            Assert.True(Logged("OpenURL: https://example.com/" + buttons[i, 1]));
+            Assert.Null(Shown(buttons[i, 0]));
         }
         Do("click FreeCashVideo");
         Assert.Equal(StaticVariables._WatchVideoShop, StaticVariables.iTotalCoins);

@@ -16,7 +16,7 @@ public class MenuStartTests : GameTest
         Assert.True(Logged("Ad: menu, level 0"));
         Assert.NotNull(Shown("spr_SignIn"));
         Assert.Null(Shown("spr_SignOut"));
-        Assert.NotNull(Shown("btn_Rate"));
+        Assert.NotNull(Shown("Rate"));
         Assert.NotNull(Shown("obj_DailyBonus"));
     }
 
@@ -27,7 +27,7 @@ public class MenuStartTests : GameTest
         GameHost.Boot();
         Do("wait 2.5");
         Assert.NotNull(Shown("obj_Menu"));
-        Assert.Null(Shown("btn_Rate"));
+        Assert.Null(Shown("Rate"));
     }
 
     [Fact]
@@ -103,12 +103,12 @@ public class StoreTests : GameTest
 
         MenuHandler.Instance.OnInAppReturn(eBUTTON_CALL_STATE.UnlockAllUpgrades);
         Assert.Equal(StaticVariables.strUnlockedVehiclesRef, StaticVariables.strUnlockedVehicles);
-        Assert.Null(Shown("btn_UnlockVehicles_Store"));
-        Assert.NotNull(Shown("btn_UnlockAll"));
+        Assert.Null(Shown("Vehicles"));
+        Assert.NotNull(Shown("All"));
         MenuHandler.Instance.OnInAppReturn(eBUTTON_CALL_STATE.UnlockAllLevels);
         Assert.Equal(StaticVariables.iTotalLevels, StaticVariables.iUnlockLevels);
-        Assert.Null(Shown("btn_UnlockAll"));
-        Assert.NotNull(Shown("btn_NoAds"));
+        Assert.Null(Shown("All"));
+        Assert.NotNull(Shown("NoAds"));
 
         Do("click CoinShop", "wait 1.5", "click Back", "wait 1.5");
         Assert.Equal(eGameState.Store, StaticVariables.mGameState);
@@ -176,7 +176,7 @@ public class RateTests : GameTest
         Assert.True(Logged("OpenURL: " + AdsManager.Instance.rateLink));
         Do("wait 1");
         Assert.Null(Shown("obj_Rate2"));
-        Assert.Null(Shown("btn_Rate"));
+        Assert.Null(Shown("Rate"));
     }
 }
 
