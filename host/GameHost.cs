@@ -38,8 +38,8 @@ public static class GameHost
             string name = words[1];
             if (Scenes.buttons.Exists(b => b.name == name) && !Scenes.buttons.Exists(b => b.name == name && b.activeInHierarchy))
                 Console.WriteLine(name + " is not on screen");
-            else if (MenuHandler.Instance) MenuHandler.Instance.OnButtonClick(words[1]);
-            else if (UIHandler.Instance) UIHandler.Instance.OnButtonClick(words[1]);
+            else if (MenuHandler.Instance) MenuHandler.Instance.OnButtonClick(name);
+            else if (UIHandler.Instance) UIHandler.Instance.OnButtonClick(name);
             else Console.WriteLine("No buttons in this scene");
         }
         else if (command == "wait" && words.Length == 2 && float.TryParse(words[1], NumberStyles.Float, CultureInfo.InvariantCulture, out float seconds))

@@ -25,6 +25,14 @@ public static class Scenes
         return go;
     }
 
+    /// <summary>A new scene's inactive root; the last scene's pages and buttons are forgotten.</summary>
+    static GameObject Root(string name)
+    {
+        pages.Clear();
+        buttons.Clear();
+        return Obj(name, null, false);
+    }
+
     static T Add<T>(string name, Transform parent) where T : Component, new()
     {
         return Obj(name, parent).AddComponent<T>();
@@ -107,9 +115,7 @@ public static class Scenes
 
     public static void BuildMenu()
     {
-        pages.Clear();
-        buttons.Clear();
-        GameObject root = Obj("MenuScene", null, false);
+        GameObject root = Root("MenuScene");
         MenuHandler menu = Add<MenuHandler>("MenuHandler", root.transform);
         Transform t = menu.transform;
         Pages(menu, t, "obj_Menu", "obj_Settings", "obj_Store", "obj_Shop", "obj_DailyBonus", "obj_LevelSelect", "obj_FreeCash", "obj_Discount", "obj_Rate1", "obj_Rate2", "obj_Modes");
@@ -140,9 +146,7 @@ public static class Scenes
 
     public static void BuildLoading()
     {
-        pages.Clear();
-        buttons.Clear();
-        GameObject root = Obj("LoadingScene", null, false);
+        GameObject root = Root("LoadingScene");
         LoadingPage page = Add<LoadingPage>("LoadingPage", root.transform);
         Fill(page, page.transform);
         pages.Add(page.gameObject);
@@ -151,9 +155,7 @@ public static class Scenes
 
     public static void BuildGamePlay()
     {
-        pages.Clear();
-        buttons.Clear();
-        GameObject root = Obj("GamePlay", null, false);
+        GameObject root = Root("GamePlay");
         UIHandler ui = Add<UIHandler>("UIHandler", root.transform);
         Transform t = ui.transform;
         Pages(ui, t, "obj_InGame", "obj_LevelComplete", "obj_LevelFail", "obj_VehicleSelection", "obj_Shop", "obj_FreeCash", "obj_Pause", "obj_CC", "obj_Rate", "obj_Share");
