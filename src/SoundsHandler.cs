@@ -68,9 +68,9 @@ public class SoundsHandler : MonoBehaviour {
         _EffectsSoundssource.volume = StaticVariables.iSoundStatus;
 
 
-        // This sets background volume to 1 when sound is on, ignoring the 0.5 or 0.25 cap used
-        // elsewhere.
-        updateVolumeItween(StaticVariables.iSoundStatus);
+        // Background music keeps the cap of the track playing: 0.25 in gameplay, else 0.5.
+        BGVolume = Mathf.Min(StaticVariables.iSoundStatus, mState == eBGSoundSource.GamePlay ? 0.25f : 0.5f);
+        updateVolumeItween(BGVolume);
         // The listener volume mutes or unmutes all audio at once, whatever each source is set to.
         AudioListener.volume = StaticVariables.iSoundStatus;
 

@@ -76,6 +76,8 @@ public class SettingsTests : GameTest
         Assert.Equal(0f, AudioListener.volume);
         Assert.Null(Shown("txt_SoundOn"));
         Assert.NotNull(Shown("txt_SoundOff"));
+        Do("click Sounds", "wait 0.2");
+        Assert.Equal(0.5f, Find<AudioSource>("_BGSoundsource").volume);
         Do("click Promo");
         Assert.True(Logged("Promo code pop-up asked"));
         Do("click CoinShop", "wait 1.5");
