@@ -104,11 +104,11 @@ public class SoundsHandler : MonoBehaviour {
         _BGSoundsource.Play();
         // Volume starts at 0 so the fade below ramps it up from silence.
         _BGSoundsource.volume = 0.0f;
-        BGVolume = Mathf.Min((float)StaticVariables.iSoundStatus, 0.5f);
+        BGVolume = Mathf.Min(StaticVariables.iSoundStatus, 0.5f);
         if (mSource == eBGSoundSource.GamePlay)
         {
             // Gameplay music is capped lower, at 0.25, than the other tracks.
-            BGVolume = Mathf.Min((float)StaticVariables.iSoundStatus, 0.25f);
+            BGVolume = Mathf.Min(StaticVariables.iSoundStatus, 0.25f);
         }
         FadeVolumeOfBG(false);
     }
