@@ -115,24 +115,24 @@ public class SoundsHandler : MonoBehaviour {
 
     public void FadeVolumeOfBG(bool FadeOut)
     {
-        float vlue = 0;
+        float targetVolume = 0;
         if (FadeOut)
         {
-            vlue = 0.0f;
+            targetVolume = 0.0f;
         }
         else
         {
-            vlue = BGVolume;
+            targetVolume = BGVolume;
         }
         // The fade goes from the current volume over 3 s, so a fade started midway continues from
         // where the last one stopped.
-        iTween.ValueTo(gameObject, iTween.Hash("from", _BGSoundsource.volume, "to", vlue, "time", 3.0f,
+        iTween.ValueTo(gameObject, iTween.Hash("from", _BGSoundsource.volume, "to", targetVolume, "time", 3.0f,
                                   "easetype", iTween.EaseType.linear, "onupdate", "updateVolumeItween", "onupdatetarget", gameObject));
     }
 
-    public void updateVolumeItween(float vl)
+    public void updateVolumeItween(float volume)
     {
-        _BGSoundsource.volume = vl;
+        _BGSoundsource.volume = volume;
     }
 
     public void OnPlayEffect(eEffectSoundSource mEffects)

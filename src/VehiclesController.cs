@@ -71,7 +71,7 @@ public class VehiclesController : MonoBehaviour
         }
     }
 
-    void SetSelectedVehicle(eVEHICLE_STATE mSt, bool isPlayPArticle=true)
+    void SetSelectedVehicle(eVEHICLE_STATE mSt, bool isPlayParticle=true)
     {
         // Only a real change of vehicle plays the particle and swaps chassis, so driving through a
         // trigger for the current vehicle does nothing visible.
@@ -80,7 +80,7 @@ public class VehiclesController : MonoBehaviour
             return;
         }
         mVehicle = mSt;
-        if(isPlayPArticle)
+        if(isPlayParticle)
         mParticle.Play();
         // Exactly one chassis is left active for each known state. None leaves the chassis as they
         // were.
