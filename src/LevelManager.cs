@@ -1,5 +1,7 @@
 using UnityEngine;
-using AdvancedShooterKit;using System.Collections.Generic;public class LevelManager : MonoBehaviour {
+using AdvancedShooterKit;
+using System.Collections.Generic;
+public class LevelManager : MonoBehaviour {
 
 	public static LevelManager Instance;
 	public int LevelNo = 1;
