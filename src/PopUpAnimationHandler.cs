@@ -47,7 +47,7 @@ public class PopUpAnimationHandler : MonoBehaviour {
 		foreach(GameObject obj in obj_ScalingButtons)
 		{
 			iTween.ScaleTo(obj,iTween.Hash(
-				"scale",new Vector3(1,1,1),
+				"scale",Vector3.one,
 				"easetype",iTween.EaseType.easeOutBack,
 				"time",.25f,	
 				"islocal",true));
